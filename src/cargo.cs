@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Cargo : MonoBehaviour
+{
+	Car carScript;
+	
+	void Awake () {
+		gameObject.rigidbody.centerOfMass=new Vector3(0,-0.35f,0);
+		carScript=GameObject.FindGameObjectWithTag("car").GetComponent<Car>();
+	}
+	
+	void OnCollisionEnter(Collision col) {
+		string colli=col.gameObject.tag;
+		if(colli!="trailer" && colli!="crate")
+		{
+			carScript.LostObject();
+		}
+	}
+}

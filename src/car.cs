@@ -202,6 +202,5 @@ public class Car : MonoBehaviour
 	public void Pauses()
 	{
 		pause=true;
-		gameScript.Pause();
 	}
 }

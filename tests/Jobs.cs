@@ -151,6 +151,14 @@ public class Jobs {
 		Assert.Equal(left - 2, Find<game>("game").timeLeft, 2);
 	}
 	[Fact]
+	public void PauseTakesTheMotorOff() {
+		Start(1);
+		Assert.Contains("motor 20 ", Play("touch gaz", "frames 1"));
+		Find<game>("game").Pause();
+		Assert.Contains("motor 0 ", Play("frames 2"));
+		Assert.Contains("motor 0 ", Play("frames 10"));
+	}
+	[Fact]
 	public void EscapeClosesTheInterstitialElseQuits() {
 		Start(1);
 		Play("hit car block", "frames 1", "click restart");

@@ -199,11 +199,13 @@ public class Player {
 			GameObject guide = Make("guide", "guide", 0, 0, 3.2f, trailer);
 			guide.AddComponent<Rigidbody>();
 			guide.AddComponent<Guide>().connectSpeed = 1;
+			if (index == 2) {
+				GameObject cargo = Make("cargo", "cargo", 0, 1, 0, trailer);
+				cargo.AddComponent<Rigidbody>();
+				cargo.AddComponent<Cargo>();
+			}
 		}
 		if (index == 2) {
-			GameObject cargo = Make("cargo", "cargo", 0, 1, 0, GameObject.FindGameObjectWithTag("trailer"));
-			cargo.AddComponent<Rigidbody>();
-			cargo.AddComponent<Cargo>();
 			Box("garage", "garadge", 10, 1.5f, 20, 5, 3, 7).AddComponent<Garage>().parkCar = true;
 			Box("spot", "spot", -10, 1, 20, 4, 2, 8).AddComponent<parkingspot>();
 		} else {

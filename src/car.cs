@@ -145,8 +145,9 @@ public class Car : MonoBehaviour
 		{	
 			GameObject guide=GameObject.FindGameObjectWithTag("guide");
 			GameObject hookObj=GameObject.FindGameObjectWithTag("hook");
-			float distance=0;
-			distance=Vector3.Distance(guide.transform.position, hookObj.transform.position);
+			float distance=float.MaxValue;
+			if(guide && hookObj)
+				distance=Vector3.Distance(guide.transform.position, hookObj.transform.position);
 			if(distance<0.8f)
 			{
 				if(!guide.rigidbody.isKinematic)

@@ -140,6 +140,10 @@ public class game : MonoBehaviour {
 				}
 			}
 		}
+		// After a crash, lost cargo or the clock running out, parking no longer clears the level.
+		if (crashed || cargoLost || outOfTime) {
+			return;
+		}
 		if (isTrailer) {
 			// This check passes on every frame the flags stay set, so NextLevel and
 			// carScript.Clear run again each frame until the scene changes.

@@ -131,6 +131,8 @@ public class Jobs {
 		Assert.Contains("cpark", Play("move car 0 0.5 20", "frames 1"));
 		Assert.Contains("cpark, clear, HOOK, Camera | steer 0 motor 0 brake 100", Play("touch gaz", "frames 2"));
 		Assert.Contains("scene Level 2 loaded", Play("frames 105"));
+		Start(1);
+		Assert.DoesNotContain("clear", Play("hit car wall", "move car 0 0.5 20", "frames 2"));
 	}
 	[Fact]
 	public void TrailerLevelClearsWithBothParkedThenGoesHome() {

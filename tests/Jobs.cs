@@ -19,9 +19,9 @@ public class Jobs {
 		}
 		return output.ToString();
 	}
-	string Start(int level) {
+	void Start(int level) {
 		Application.LoadLevel(level);
-		return Play("frames 1");
+		Play("frames 1");
 	}
 	static T Find<T>(string tag) where T : Component {
 		return GameObject.FindGameObjectWithTag(tag).GetComponent<T>();

@@ -7,7 +7,6 @@
  * It also toggles a help pause that freezes Time.timeScale.
  */
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -322,14 +321,14 @@ public class game : MonoBehaviour {
 		string returnValue = null;
 		// Pads to two digits: min 3 and sec 7 give "03:07", and min 12 stays "12:".
 		if (min<10) {
-			returnValue = RuntimeServices.op_Addition(RuntimeServices.op_Addition("0", min.ToString()), ":");
+			returnValue = "0"+min.ToString()+":";
 		}else {
-			returnValue = RuntimeServices.op_Addition(min.ToString(), ":");
+			returnValue = min.ToString()+":";
 		}
 		if (sec<10) {
-			returnValue = RuntimeServices.op_Addition(RuntimeServices.op_Addition(returnValue, "0"), sec.ToString());
+			returnValue = returnValue+"0"+sec.ToString();
 		}else {
-			returnValue = RuntimeServices.op_Addition(returnValue, sec.ToString());
+			returnValue = returnValue+sec.ToString();
 		}
 		return returnValue;
 	}

@@ -156,13 +156,6 @@ public class game : MonoBehaviour {
 		}
 	}
 	public virtual void Pause() {
-		if (help) {
-			help = true;
-		}else {
-			if (!help) {
-				help = false;
-			}
-		}
 		carScript.Pauses();
 	}
 	public virtual void OutOfTime() {

@@ -99,12 +99,11 @@ public class game : MonoBehaviour {
 		// Only whether a trailer-tagged object exists matters here. If one does, Update needs both
 		// vehicles parked.
 		GameObject trailerObject = GameObject.FindGameObjectWithTag("trailer");
-		if ((bool)trailerObject) {
+		if (trailerObject) {
 			isTrailer = true;
 		}
 	}
 	public virtual void Update() {
-		bool expected = true;
 		if (Input.GetKeyUp(KeyCode.Escape)) {
 			// If the ad SDK handles the back key, the press is used up and the app keeps running.
 			if (Chartboost.CBBinding.onBackPressed()) {
@@ -117,7 +116,7 @@ public class game : MonoBehaviour {
 		sec = (int)(timeLeft%60);
 		if (runTimer) {
 			if (timeLeft>0) {
-				timeLeft -= 1*Time.deltaTime;
+				timeLeft -= Time.deltaTime;
 			}else {
 				// Sets the clock to zero and calls OutOfTime, which clears runTimer, so this
 				// branch runs only once.
@@ -127,7 +126,7 @@ public class game : MonoBehaviour {
 		}
 		if (setTimer) {
 			if (timer<timerDelay) {
-				timer += 1*Time.deltaTime;
+				timer += Time.deltaTime;
 			}else {
 				timer = 0;
 				if (restartLevel) {
@@ -146,11 +145,11 @@ public class game : MonoBehaviour {
 		if (isTrailer) {
 			// This check passes on every frame the flags stay set, so NextLevel and
 			// carScript.Clear run again each frame until the scene changes.
-			if (carParked==expected && trailerParked==expected) {
+			if (carParked && trailerParked) {
 				NextLevel();
 			}
 		}else {
-			if (carParked==expected) {
+			if (carParked) {
 				NextLevel();
 			}
 		}
@@ -189,10 +188,8 @@ public class game : MonoBehaviour {
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	public virtual void LoadNewLevel() {
-		int lastLevel;
-		int currentLevel;
-		lastLevel = Application.levelCount;
-		currentLevel = Application.loadedLevel;
+		int lastLevel = Application.levelCount;
+		int currentLevel = Application.loadedLevel;
 		lastLevel--;
 		// Example: with 5 scenes, lastLevel is 4. Scene 3 loads scene 4, and scene 4 wraps back to
 		// scene 0.

@@ -35,22 +35,21 @@ public class CameraChanger : MonoBehaviour
 	}
 	
 	public void changeView () {
-		bool started=true;
-		if(((Camera)mainCamera.GetComponent(typeof(Camera))).enabled==started && whichCamera==2) {
-			((Camera)mainCamera.GetComponent(typeof(Camera))).enabled=false;
-			((Camera)frontCamera.GetComponent(typeof(Camera))).enabled=true;
+		if(mainCamera.enabled && whichCamera==2) {
+			mainCamera.enabled=false;
+			frontCamera.enabled=true;
 		}
-		if(((Camera)frontCamera.GetComponent(typeof(Camera))).enabled==started && whichCamera ==3) {
-			((Camera)frontCamera.GetComponent(typeof(Camera))).enabled=false;
-			((Camera)leftCamera.GetComponent(typeof(Camera))).enabled=true;
+		if(frontCamera.enabled && whichCamera ==3) {
+			frontCamera.enabled=false;
+			leftCamera.enabled=true;
 		}
-		if(((Camera)leftCamera.GetComponent(typeof(Camera))).enabled==started && whichCamera ==4) {
-			((Camera)leftCamera.GetComponent(typeof(Camera))).enabled=false;
-			((Camera)rightCamera.GetComponent(typeof(Camera))).enabled=true;
+		if(leftCamera.enabled && whichCamera ==4) {
+			leftCamera.enabled=false;
+			rightCamera.enabled=true;
 		}
-		if(((Camera)rightCamera.GetComponent(typeof(Camera))).enabled==started && whichCamera==5) {
-			((Camera)rightCamera.GetComponent(typeof(Camera))).enabled=false;
-			((Camera)mainCamera.GetComponent(typeof(Camera))).enabled=true;
+		if(rightCamera.enabled && whichCamera==5) {
+			rightCamera.enabled=false;
+			mainCamera.enabled=true;
 			whichCamera=1;
 		}
 	}

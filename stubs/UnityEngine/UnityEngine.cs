@@ -78,9 +78,6 @@ namespace UnityEngine {
 
 		public Camera camera { get { return GetComponent<Camera>(); } }
 
-		public Component GetComponent(Type type) {
-			return gameObject.GetComponent(type);
-		}
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
 		}

@@ -161,8 +161,7 @@ public class Car : MonoBehaviour
 
 	void OnCollisionEnter(Collision col)
 	{
-		string x = col.gameObject.tag;
-		switch (x)
+		switch (col.gameObject.tag)
 		{
 			case "cone":
 			case "baricade":

@@ -10,8 +10,8 @@ public class Cargo : MonoBehaviour
 	}
 	
 	void OnCollisionEnter(Collision col) {
-		string colli=col.gameObject.tag;
-		if(colli!="trailer" && colli!="crate")
+		string otherTag=col.gameObject.tag;
+		if(otherTag!="trailer" && otherTag!="crate")
 		{
 			carScript.LostObject();
 		}

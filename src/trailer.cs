@@ -9,8 +9,7 @@ public class Trailer : MonoBehaviour
 	}
 
 	void OnCollisionEnter(Collision col) {
-		string x=col.gameObject.tag;
-		switch (x) 
+		switch (col.gameObject.tag) 
 		{
 			case "cone":
 			case "baricade":

@@ -19,15 +19,6 @@ public class MainMenu : MonoBehaviour
 
     private Vector3 scale;
 
-	public MainMenu() : base()
-    {
-		buttonHeight = 100;
-		buttonWidth = 200;
-		spacing = 10;
-		originalWidth = 640; // define here the original resolution
-		originalHeight = 400; // you can modify these values
-    }
-
 	public virtual void start()
     {
     }
@@ -65,9 +56,5 @@ public class MainMenu : MonoBehaviour
 
         // restore matrix before returning
         GUI.matrix = svMat; // restore matrix
-    }
-
-	public virtual void Main()
-    {
     }
 }

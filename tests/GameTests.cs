@@ -3,13 +3,13 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Each job of the game, played through the player's own scenes and commands.</summary>
-public class Jobs {
+/// <summary>What the game does, played through the player's own scenes and commands.</summary>
+public class GameTests {
 	StringWriter output = new StringWriter();
 
 	Player player;
 
-	public Jobs() {
+	public GameTests() {
 		player = new Player(output);
 	}
 	string Play(params string[] commands) {

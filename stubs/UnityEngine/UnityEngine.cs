@@ -37,11 +37,8 @@ namespace UnityEngine {
 			components.Add(component);
 			return component;
 		}
-		public Component GetComponent(Type type) {
-			return components.Find(type.IsInstanceOfType);
-		}
 		public T GetComponent<T>() where T : Component {
-			return (T)GetComponent(typeof(T));
+			return components.OfType<T>().FirstOrDefault();
 		}
 		public T[] GetComponents<T>() where T : Component {
 			return components.OfType<T>().ToArray();
